@@ -47,7 +47,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Opens and closes the drop-down as a click on the arrow does; gives the listed texts.
+        /// Opens and closes the drop-down as a click on the arrow does; gives the listed texts and
+        /// counts SelectedIndexChanged anew from there.
         /// </summary>
         private string[] Open()
         {

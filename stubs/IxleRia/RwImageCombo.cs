@@ -101,7 +101,7 @@ namespace IxleRia.RwImageCombos
         protected override void OnMeasureItem(MeasureItemEventArgs e)
         {
             var item = ItemAt(e.Index);
-            e.ItemHeight = Math.Max(ItemHeight, (item == null || item.Font == null ? Font : item.Font).Height);
+            e.ItemHeight = Math.Max(ItemHeight, (item?.Font ?? Font).Height);
             base.OnMeasureItem(e);
         }
 
