@@ -293,14 +293,14 @@ namespace MEKM3
         private void OnSelectedIndexChanged()
         {
             // With nothing selected, the select-nothing command at index 1 is dropped; otherwise
-            // it is put there if missing.
-            if (icmb.Items.Count > 1 && icmb.SelectedIndex == -1)
+            // it is put there if missing and allowed.
+            if (icmb.SelectedIndex == -1)
             {
-                if (icmb.Items[1].Tag != null && (cmbEnums)(icmb.Items[1].Tag) == cmbEnums.selectnothing)
+                if (icmb.Items.Count > 1 && icmb.Items[1].Tag != null && (cmbEnums)(icmb.Items[1].Tag) == cmbEnums.selectnothing)
                 {
                     icmb.Items.RemoveAt(1);
                 }
-            } else if (icmb.Items.Count <= 1 || icmb.Items[1].Tag == null ||  (cmbEnums)(icmb.Items[1].Tag) != cmbEnums.selectnothing)
+            } else if (AllowSelectNothing && (icmb.Items.Count <= 1 || icmb.Items[1].Tag == null ||  (cmbEnums)(icmb.Items[1].Tag) != cmbEnums.selectnothing))
             {
                 icmb.Items.Insert(1, new RwImageComboItem(removeText));
                 var i = icmb.Items[1];
@@ -348,6 +348,11 @@ namespace MEKM3
                     item3.Font = new Font(icmb.Font.FontFamily, icmb.Font.SizeInPoints - 1, FontStyle.Bold | FontStyle.Italic);
                 }
 
+                // Without a list from SetValue one is started here, so the current value is kept.
+                if (PossibleValues == null)
+                {
+                    PossibleValues = new List<string>();
+                }
                 if (PossibleValues != null)
                 {
                     // A null or blank current value may be added here; the IsNullOrWhiteSpace

@@ -99,6 +99,9 @@ namespace Tests
         [Fact]
         public void OpeningRebuildsTheList()
         {
+            ctrl.SelectedValue = "Blue";
+            Assert.Equal(new[] { CommonTranslations.AddElement, CommonTranslations.SelectNothing, "Blue" }, Open());
+            Assert.Equal("Blue", ctrl.SelectedValue);
             ctrl.UseCopyExtraField = true;
             ctrl.DefaultElements = "White\r\n\nBlack\nRed";
             ctrl.SetValue("Purple", new List<string> { "Red", "Green" });
@@ -111,14 +114,16 @@ namespace Tests
         [Fact]
         public void SelectNothingIsListedOnlyForAValueWhereAllowed()
         {
-            ctrl.SetValue("", new List<string> { "Red" });
+            ctrl.SetValue("", new List<string> { "Red", "Green" });
             Assert.DoesNotContain(CommonTranslations.SelectNothing, Open());
             ctrl.SelectedValue = null;
             Assert.Equal(CommonTranslations.SelectNothing, Open()[1]);
             Assert.Null(ctrl.SelectedValue);
             ctrl.AllowSelectNothing = false;
             ctrl.SelectedValue = "Red";
-            Assert.Equal(new[] { CommonTranslations.AddElement, "Red" }, Open());
+            Assert.Equal(new[] { CommonTranslations.AddElement, "Green", "Red" }, Open());
+            Pick("Green");
+            Assert.Equal(-1, Combo.Items.FindText(CommonTranslations.SelectNothing));
         }
 
         [Fact]
