@@ -119,7 +119,7 @@ namespace MEKM3
       this.Name = "ctrlDatabaseComboText";
       this.Padding = new System.Windows.Forms.Padding(0, 0, 0, 1);
       this.Size = new System.Drawing.Size(134, 69);
-      this.Load += new System.EventHandler(this.ctrlDatabaseComboText_Load);
+      this.Load += new System.EventHandler(this.ctrlGroupByComboText_Load);
       this.ResumeLayout(false);
       this.PerformLayout();
 

@@ -225,7 +225,7 @@ namespace MEKM3
             DiffItem.Font = new Font(icmb.Font, FontStyle.Italic | FontStyle.Bold);
         }
 
-        private void ctrlDatabaseComboText_Load(object sender, EventArgs e)
+        private void ctrlGroupByComboText_Load(object sender, EventArgs e)
         {
             int height;
             // Makes combo and text box the same height so they can swap places without the control
