@@ -303,9 +303,9 @@ namespace MEKM3
             } else if (AllowSelectNothing && (icmb.Items.Count <= 1 || icmb.Items[1].Tag == null ||  (cmbEnums)(icmb.Items[1].Tag) != cmbEnums.selectnothing))
             {
                 icmb.Items.Insert(1, new RwImageComboItem(removeText));
-                var i = icmb.Items[1];
-                i.Tag = cmbEnums.selectnothing;
-                i.Font = new Font(icmb.Font.FontFamily, icmb.Font.SizeInPoints - 1, FontStyle.Bold | FontStyle.Italic);
+                var selectNothingItem = icmb.Items[1];
+                selectNothingItem.Tag = cmbEnums.selectnothing;
+                selectNothingItem.Font = new Font(icmb.Font.FontFamily, icmb.Font.SizeInPoints - 1, FontStyle.Bold | FontStyle.Italic);
             }
             // Read after the insert, which may shift the selected item.
             selectedIndex = icmb.SelectedIndex;
@@ -329,23 +329,23 @@ namespace MEKM3
                 string currentValue = SelectedValue;
                 selectedIndex = -1;
                 icmb.Items.Clear();
-                var item = icmb.Items.Add(AddText);
-                item.Tag = cmbEnums.addnew;
-                item.Font = new Font(icmb.Font.FontFamily, icmb.Font.SizeInPoints - 1, FontStyle.Bold | FontStyle.Italic);
+                var addNewItem = icmb.Items.Add(AddText);
+                addNewItem.Tag = cmbEnums.addnew;
+                addNewItem.Font = new Font(icmb.Font.FontFamily, icmb.Font.SizeInPoints - 1, FontStyle.Bold | FontStyle.Italic);
                 
                 // null ("different settings") counts as a value, so it can still be cleared; Trim
                 // is never reached on null.
                 if (AllowSelectNothing && (currentValue == null || !currentValue.Trim().Equals("")))
                 {
-                    var item2 = icmb.Items.Add(removeText);
-                    item2.Tag = cmbEnums.selectnothing;
-                    item2.Font = new Font(icmb.Font.FontFamily, icmb.Font.SizeInPoints - 1, FontStyle.Bold | FontStyle.Italic);
+                    var selectNothingItem = icmb.Items.Add(removeText);
+                    selectNothingItem.Tag = cmbEnums.selectnothing;
+                    selectNothingItem.Font = new Font(icmb.Font.FontFamily, icmb.Font.SizeInPoints - 1, FontStyle.Bold | FontStyle.Italic);
                 }
                 if (UseCopyExtraField)
                 {
-                    var item3 = icmb.Items.Add(CopyExtraFieldText);
-                    item3.Tag = cmbEnums.copyfromextrafield;
-                    item3.Font = new Font(icmb.Font.FontFamily, icmb.Font.SizeInPoints - 1, FontStyle.Bold | FontStyle.Italic);
+                    var copyItem = icmb.Items.Add(CopyExtraFieldText);
+                    copyItem.Tag = cmbEnums.copyfromextrafield;
+                    copyItem.Font = new Font(icmb.Font.FontFamily, icmb.Font.SizeInPoints - 1, FontStyle.Bold | FontStyle.Italic);
                 }
 
                 // Without a list from SetValue one is started here, so the current value is kept.
